@@ -3,10 +3,10 @@ using UnityEngine;
 using Xunit;
 
 // One class, as the engine's state is static: its tests run one at a time.
-public class JobTests {
+public class GameTests {
 	Level level;
 
-	public JobTests() {
+	public GameTests() {
 		Engine.Reset();
 		level = new Level();
 	}
